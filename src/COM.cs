@@ -114,18 +114,27 @@ namespace ComPort
         public void Open() {
             if (port == null) return;
 
-            // Stays false until Close, and while false validate keeps the start button disabled.
+            // Stays false until the transfer ends, and while false validate keeps the start button
+            // disabled.
             ready = false;
             try {
                 port.Open();
             } catch (InvalidOperationException e) {
                 MessageBox.Show("Указанный порт уже открыт", "Исключение", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Close();
+                return;
             } catch (ArgumentOutOfRangeException e) {
                 MessageBox.Show("Одно или несколько свойств экземпляра недопустимы", "Исключение", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Close();
+                return;
             } catch (System.IO.IOException e) {
                 MessageBox.Show("Порт находится в недействительном состоянии\n – или – \nПопытка задать состояние базового порта завершилась неудачей", "Исключение", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Close();
+                return;
             } catch (UnauthorizedAccessException e) {
                 MessageBox.Show("Отказ в доступе к порту", "Исключение", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Close();
+                return;
             }
 
             port.WriteTimeout = 366;
@@ -196,10 +205,12 @@ namespace ComPort
                                 // The port is closed before the state changes, so the Complete
                                 // handler runs with the port already closed.
                                 port.Close();
+                                ready = true;
                                 State = PortState.Complete;
                                 break;
                             case OUT_MEMORY:
                                 setUpdateState("Память устройства переполнена");
+                                ready = true;
                                 State = PortState.OutMemory;
                                 break;
                                 

@@ -104,7 +104,7 @@ namespace ComPort
         private void txtFileName_TextChanged(object sender, EventArgs e) {
             if (File.Exists(txtFileName.Text)) {
                 lblFileInfo.Text = Path.GetFileName(txtFileName.Text);
-                lblFileInfo.ForeColor = Color.FromArgb(0,0,127,0);
+                lblFileInfo.ForeColor = Color.FromArgb(0,127,0);
 
                 // The file is parsed again on every text change that names an existing file, and
                 // each parse rewrites the error file.
@@ -123,7 +123,7 @@ namespace ComPort
                 port.setPhones(result.getPhones());
             } else {
                 lblFileInfo.Text = "Файл не найден";
-                lblFileInfo.ForeColor = Color.FromArgb(0,127,0,0);
+                lblFileInfo.ForeColor = Color.FromArgb(127,0,0);
             }
 
             validate();
@@ -141,10 +141,10 @@ namespace ComPort
             validate();
 
             if (checkPortNumber()) {
-                lblPortInfo.ForeColor = Color.FromArgb(0,0,127,0);
+                lblPortInfo.ForeColor = Color.FromArgb(0,127,0);
                 lblPortInfo.Text = "Ок!";
             } else {
-                lblPortInfo.ForeColor = Color.FromArgb(0,127,0,0);
+                lblPortInfo.ForeColor = Color.FromArgb(127,0,0);
                 lblPortInfo.Text = "Ошибка";
             }
         }
