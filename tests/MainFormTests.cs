@@ -12,7 +12,7 @@ namespace ComPort.Tests
         }
 
         private static MainForm FormWithFile() {
-            string file = Path.Combine(Path.GetTempPath(), "nums.csv");
+            string file = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName, "nums.csv");
             File.WriteAllLines(file, new[] { "+79001234567", "89001234567", "123", "abc", "" });
 
             MainForm form = new MainForm();
