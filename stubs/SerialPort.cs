@@ -21,7 +21,6 @@ namespace System.IO.Ports
         private readonly object sync = new object();
         private readonly Queue<char> toDevice = new Queue<char>();
         private readonly Queue<char> toHost = new Queue<char>();
-        private Thread device;
         private volatile bool open = false;
 
         public event SerialDataReceivedEventHandler DataReceived;
@@ -37,8 +36,7 @@ namespace System.IO.Ports
             if (portName != Environment.GetEnvironmentVariable("DEVICE_PORT"))
                 throw new IOException("Порт " + portName + " не найден");
             open = true;
-            device = new Thread(RunDevice) { IsBackground = true };
-            device.Start();
+            new Thread(RunDevice) { IsBackground = true }.Start();
         }
 
         /// <summary>
