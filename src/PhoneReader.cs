@@ -21,27 +21,24 @@ namespace ComPort
                 throw new Exception("Файл не найден!");
 
             string line = "";
-            StreamReader reader = new StreamReader(fileName);
             // The error file is relative to the current directory and is overwritten on each call.
             // Rejected lines are written without their plus signs, and empty lines count as
-            // errors.
-            StreamWriter writer = new StreamWriter(ERROR_FILE);
+            // errors. Both files are closed even when opening or reading one of them fails.
+            using (StreamReader reader = new StreamReader(fileName))
+            using (StreamWriter writer = new StreamWriter(ERROR_FILE)) {
+                while ((line = reader.ReadLine()) != null) {
+                    line = line.Replace("+", "");
 
-            while ((line = reader.ReadLine()) != null) {
-                line = line.Replace("+", "");
-
-                //Если в номере не 11 знаков или в номере есть НЕциферное значение...
-                if (line.Length != 11 || !isNumber(line)) {
-                    errorCount++;
-                    writer.WriteLine(line);
-                    writer.Flush();
-                } else {
-                    phones.Add("+" + line);
+                    //Если в номере не 11 знаков или в номере есть НЕциферное значение...
+                    if (line.Length != 11 || !isNumber(line)) {
+                        errorCount++;
+                        writer.WriteLine(line);
+                        writer.Flush();
+                    } else {
+                        phones.Add("+" + line);
+                    }
                 }
             }
-
-            writer.Close();
-            reader.Close();
 
             return new PhoneResult(phones, errorCount);
         }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 namespace ComPort.Tests
@@ -73,6 +74,20 @@ namespace ComPort.Tests
             Start(101);
 
             Assert.True(recorder.WaitFor(r => r.states.Contains(PortState.OutMemory)));
+            Assert.True(com.isReady());
+        }
+
+        [Fact]
+        public void PortThatCannotOpenEndsInRet() {
+            // Closes the error MessageBox from inside its own modal loop.
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, a) => { foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) form.Close(); };
+            timer.Start();
+            com.Create(8);
+            com.Open();
+            timer.Stop();
+
+            Assert.Equal(PortState.Ret, recorder.states.Last());
             Assert.True(com.isReady());
         }
 
