@@ -168,18 +168,18 @@ namespace ComPort
         public void DataReceived(object sender, SerialDataReceivedEventArgs e) {
             switch (State) {
                 case PortState.Ping:
-                    char recived = (char)port.ReadChar();
+                    char received = (char)port.ReadChar();
 
-                    if ((char)recived == ANSWER_BYTE) {
+                    if (received == ANSWER_BYTE) {
                         State = PortState.Wait;
                         setUpdateState("Устройство опознано");
                         position = 0;
                     }
                     break;
                 case PortState.Wait: {
-                        int recived1 = port.ReadChar();
+                        int command = port.ReadChar();
 
-                        switch ((char)recived1) {
+                        switch ((char)command) {
                             case DATA_BYTE:
                                 // Once every number has been sent, the next data request gets the
                                 // end byte instead of a number.
