@@ -32,7 +32,7 @@ namespace ComPort
             this.btnBrowse = new System.Windows.Forms.Button();
             this.groupPort = new System.Windows.Forms.GroupBox();
             this.lblPortInfo = new System.Windows.Forms.Label();
-            this.lnlPortNumber = new System.Windows.Forms.Label();
+            this.lblPortNumber = new System.Windows.Forms.Label();
             this.txtPortNumber = new System.Windows.Forms.TextBox();
             this.progress = new System.Windows.Forms.ProgressBar();
             this.lblState = new System.Windows.Forms.Label();
@@ -94,7 +94,7 @@ namespace ComPort
             // groupPort
             // 
             this.groupPort.Controls.Add(this.lblPortInfo);
-            this.groupPort.Controls.Add(this.lnlPortNumber);
+            this.groupPort.Controls.Add(this.lblPortNumber);
             this.groupPort.Controls.Add(this.txtPortNumber);
             this.groupPort.Location = new System.Drawing.Point(347, 14);
             this.groupPort.Name = "groupPort";
@@ -112,14 +112,14 @@ namespace ComPort
             this.lblPortInfo.Text = "+";
             this.lblPortInfo.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
-            // lnlPortNumber
+            // lblPortNumber
             // 
-            this.lnlPortNumber.AutoSize = true;
-            this.lnlPortNumber.Location = new System.Drawing.Point(5, 23);
-            this.lnlPortNumber.Name = "lnlPortNumber";
-            this.lnlPortNumber.Size = new System.Drawing.Size(76, 13);
-            this.lnlPortNumber.TabIndex = 8;
-            this.lnlPortNumber.Text = "Номер порта:";
+            this.lblPortNumber.AutoSize = true;
+            this.lblPortNumber.Location = new System.Drawing.Point(5, 23);
+            this.lblPortNumber.Name = "lblPortNumber";
+            this.lblPortNumber.Size = new System.Drawing.Size(76, 13);
+            this.lblPortNumber.TabIndex = 8;
+            this.lblPortNumber.Text = "Номер порта:";
             // 
             // txtPortNumber
             // 
@@ -190,7 +190,7 @@ namespace ComPort
         private System.Windows.Forms.ProgressBar progress;
         private System.Windows.Forms.Label lblState;
         private System.Windows.Forms.Button btnStat;
-        private System.Windows.Forms.Label lnlPortNumber;
+        private System.Windows.Forms.Label lblPortNumber;
         private System.Windows.Forms.TextBox txtPortNumber;
         private System.Windows.Forms.Label lblPortInfo;
     }
