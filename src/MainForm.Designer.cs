@@ -36,7 +36,7 @@ namespace ComPort
             this.txtPortNumber = new System.Windows.Forms.TextBox();
             this.progress = new System.Windows.Forms.ProgressBar();
             this.lblState = new System.Windows.Forms.Label();
-            this.btnStat = new System.Windows.Forms.Button();
+            this.btnStart = new System.Windows.Forms.Button();
             this.groupData.SuspendLayout();
             this.groupPort.SuspendLayout();
             this.SuspendLayout();
@@ -146,23 +146,23 @@ namespace ComPort
             this.lblState.Text = "Ожидаю начала передачи";
             this.lblState.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
-            // btnStat
+            // btnStart
             // 
-            this.btnStat.Enabled = false;
-            this.btnStat.Location = new System.Drawing.Point(330, 109);
-            this.btnStat.Name = "btnStat";
-            this.btnStat.Size = new System.Drawing.Size(108, 29);
-            this.btnStat.TabIndex = 5;
-            this.btnStat.Text = "Начать передачу";
-            this.btnStat.UseVisualStyleBackColor = true;
-            this.btnStat.Click += new System.EventHandler(this.btnStat_Click);
+            this.btnStart.Enabled = false;
+            this.btnStart.Location = new System.Drawing.Point(330, 109);
+            this.btnStart.Name = "btnStart";
+            this.btnStart.Size = new System.Drawing.Size(108, 29);
+            this.btnStart.TabIndex = 5;
+            this.btnStart.Text = "Начать передачу";
+            this.btnStart.UseVisualStyleBackColor = true;
+            this.btnStart.Click += new System.EventHandler(this.btnStart_Click);
             // 
             // MainForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(450, 165);
-            this.Controls.Add(this.btnStat);
+            this.Controls.Add(this.btnStart);
             this.Controls.Add(this.lblState);
             this.Controls.Add(this.progress);
             this.Controls.Add(this.groupPort);
@@ -189,7 +189,7 @@ namespace ComPort
         private System.Windows.Forms.GroupBox groupPort;
         private System.Windows.Forms.ProgressBar progress;
         private System.Windows.Forms.Label lblState;
-        private System.Windows.Forms.Button btnStat;
+        private System.Windows.Forms.Button btnStart;
         private System.Windows.Forms.Label lblPortNumber;
         private System.Windows.Forms.TextBox txtPortNumber;
         private System.Windows.Forms.Label lblPortInfo;

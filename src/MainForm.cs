@@ -21,15 +21,15 @@ namespace ComPort
                     break;
                 case PortState.Complete:
                     MessageBox.Show("База записана, можно отключаться", "Успех", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                    btnStat.Enabled = true;
-                    btnStat.Text = "Начать передачу";
+                    btnStart.Enabled = true;
+                    btnStart.Text = "Начать передачу";
                     progress.Value = 0;
                     mode = 0;
                     break;
                 case PortState.OutMemory:
                     MessageBox.Show("Память переполнена, отключите устройство!", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    btnStat.Enabled = true;
-                    btnStat.Text = "Начать передачу";
+                    btnStart.Enabled = true;
+                    btnStart.Text = "Начать передачу";
                     progress.Value = 0;
                     mode = 0;
                     break;
@@ -88,16 +88,16 @@ namespace ComPort
 
                 if (fileExists && portValid && phonesReady)
                 {
-                    btnStat.Enabled = true;
+                    btnStart.Enabled = true;
                 }
                 else
                 {
-                    btnStat.Enabled = false;
+                    btnStart.Enabled = false;
                 }
             }
             catch (Exception ex)
             {
-                btnStat.Enabled = false;
+                btnStart.Enabled = false;
             }
         }
         
@@ -149,10 +149,10 @@ namespace ComPort
             }
         }
 
-        private void btnStat_Click(object sender, EventArgs e) {
+        private void btnStart_Click(object sender, EventArgs e) {
             switch (mode) {
                 case 0:
-                    btnStat.Text = "Прервать";
+                    btnStart.Text = "Прервать";
                     // Relies on the button being enabled only for a positive numeric port, so 3
                     // opens "COM3".
                     port.Create(int.Parse(txtPortNumber.Text));
@@ -160,12 +160,12 @@ namespace ComPort
                     mode = 1;
                     break;
                 case 1:
-                    btnStat.Enabled = false;
-                    btnStat.Text = "Ожидание...";
+                    btnStart.Enabled = false;
+                    btnStart.Text = "Ожидание...";
                     Thread.Sleep(1500);
                     port.Close();
-                    btnStat.Text = "Начать передачу";
-                    btnStat.Enabled = true;
+                    btnStart.Text = "Начать передачу";
+                    btnStart.Enabled = true;
                     mode = 0;
                     break;
             }

@@ -26,7 +26,7 @@ namespace ComPort.Tests
                 Label info = Find<Label>(form, "lblFileInfo");
                 Assert.Equal("nums.csv - [2 номеров, +3 с ошибками]", info.Text);
                 Assert.Equal(Color.FromArgb(0, 127, 0), info.ForeColor);
-                Assert.True(Find<Button>(form, "btnStat").Enabled);
+                Assert.True(Find<Button>(form, "btnStart").Enabled);
             }
         }
 
@@ -39,7 +39,7 @@ namespace ComPort.Tests
                 Find<TextBox>(form, "txtPortNumber").Text = port;
 
                 Assert.Equal(expected, Find<Label>(form, "lblPortInfo").Text);
-                Assert.Equal(startEnabled, Find<Button>(form, "btnStat").Enabled);
+                Assert.Equal(startEnabled, Find<Button>(form, "btnStart").Enabled);
             }
         }
     }
